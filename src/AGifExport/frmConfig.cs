@@ -225,24 +225,24 @@ namespace AGifExport
       this.label1.Size = new Size(36, 12);
       this.label1.TabIndex = 12;
       this.label1.Text = "frames";
-      this.AcceptButton = (IButtonControl) this.btnOK;
+      this.AcceptButton = this.btnOK;
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
-      this.CancelButton = (IButtonControl) this.btnCancel;
+      this.CancelButton = this.btnCancel;
       this.ClientSize = new Size(284, 262);
-      this.Controls.Add((Control) this.label1);
-      this.Controls.Add((Control) this.btnCancel);
-      this.Controls.Add((Control) this.btnOK);
-      this.Controls.Add((Control) this.numfuzz);
-      this.Controls.Add((Control) this.numcolor);
-      this.Controls.Add((Control) this.cbDitherMethod);
-      this.Controls.Add((Control) this.numloop);
-      this.Controls.Add((Control) this.lblFuzz);
-      this.Controls.Add((Control) this.lblColorLimit);
-      this.Controls.Add((Control) this.lblDitherMethod);
-      this.Controls.Add((Control) this.lblloop);
-      this.Controls.Add((Control) this.lblfps);
-      this.Controls.Add((Control) this.numfps);
+      this.Controls.Add(this.label1);
+      this.Controls.Add(this.btnCancel);
+      this.Controls.Add(this.btnOK);
+      this.Controls.Add(this.numfuzz);
+      this.Controls.Add(this.numcolor);
+      this.Controls.Add(this.cbDitherMethod);
+      this.Controls.Add(this.numloop);
+      this.Controls.Add(this.lblFuzz);
+      this.Controls.Add(this.lblColorLimit);
+      this.Controls.Add(this.lblDitherMethod);
+      this.Controls.Add(this.lblloop);
+      this.Controls.Add(this.lblfps);
+      this.Controls.Add(this.numfps);
       this.Name = "frmConfig";
       this.Text = "Gif Settings";
       
@@ -259,10 +259,10 @@ namespace AGifExport
     {
       // The block is read as five ints at offsets 0, 4, 8, 12 and 16; these offsets must match the
       // write order in btnOK_Click.
-      this.numfps.Value = (decimal) *(int*) this.iConfig;
-      this.numloop.Value = (decimal) *(int*) ((byte*) this.iConfig + 4);
-      this.numcolor.Value = (decimal) *(int*) ((byte*) this.iConfig + 8);
-      this.numfuzz.Value = (decimal) *(int*) ((byte*) this.iConfig + 12);
+      this.numfps.Value = *(int*) this.iConfig;
+      this.numloop.Value = *(int*) ((byte*) this.iConfig + 4);
+      this.numcolor.Value = *(int*) ((byte*) this.iConfig + 8);
+      this.numfuzz.Value = *(int*) ((byte*) this.iConfig + 12);
       // The stored index selects an item by position, so it must stay within 0 to 5 to match the
       // six list entries.
       this.cbDitherMethod.SelectedIndex = *(int*) ((byte*) this.iConfig + 16);
