@@ -50,9 +50,8 @@ namespace AGifExport
 
     private void DisposeComponents()
     {
-      IContainer container = this.components;
-      if (container != null)
-        container.Dispose();
+      if (this.components != null)
+        this.components.Dispose();
     }
 
     private void InitializeComponent()
