@@ -34,16 +34,16 @@ namespace AGifExport
     /// </summary>
     public unsafe frmConfig(CONFIG* data)
     {
-      bool flag = false;
+      bool constructed = false;
       try
       {
         this.InitializeComponent();
         this.iConfig = data;
-        flag = true;
+        constructed = true;
       }
       finally
       {
-        if (!flag)
+        if (!constructed)
           base.Dispose(true);
       }
     }
